@@ -69,7 +69,7 @@ namespace Project{
         /// <summary>
         /// Milliseconds since the epoch, taken once when the script loads.
         /// </summary>
-        public static int StartTime = Date.Now.GetTime();
+        public static long StartTime = Date.Now.GetTime();
 
         public static double LoadFactor = 1;
         public static bool Debug = true;

@@ -42,7 +42,7 @@ namespace RentaNex {
         /// Lets the handler be called with no event argument, as PopValidEmail does.
         /// </summary>
         [AlternateSignature]
-        extern void RegisterRetKey();
+        void RegisterRetKey() { RegisterRetKey(null); }
 
         public Subscribe() {
             MyCss.AddStyleOnce(typeof(Subscribe).FullName, Css);

@@ -23,10 +23,10 @@ namespace ZendeNex {
 		readonly static public Dictionary QueryData = Pairs(Window.Location.Search);
 
 		[AlternateSignature]
-		extern public static string Join(string u1, string u2);
+		public static string Join(string u1, string u2) { return Join(u1, u2, null, null); }
 
 		[AlternateSignature]
-		extern public static string Join(string u1, string u2, string u3);
+		public static string Join(string u1, string u2, string u3) { return Join(u1, u2, u3, null); }
 
 
 		public static string Host {
