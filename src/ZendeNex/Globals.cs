@@ -52,9 +52,9 @@ namespace ZendeNex {
 		}
 
 		public static string Query(string uri) {
-			// A missing "?" gives an undefined second element, which falls back to an empty
-			// string; only the text between the first and second "?" is returned.
-			return (uri ?? "").Split("?")[1] ?? "";
+			// All that follows the first "?", or an empty string where there is none.
+			var i = (uri ?? "").IndexOf("?");
+			return i < 0 ? "" : uri.Substring(i + 1);
 		}
 
 		public static string Front(string uri) {
