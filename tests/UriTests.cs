@@ -52,7 +52,8 @@ namespace Tests {
 		public static void ConfigReadsThePage() {
 			Assert.Equal(Page("location.origin"), Config.HostUrl);
 			Assert.Equal(Page("location.origin + location.pathname"), Config.PageUrl);
-			Assert.InRange(Config.StartTime, (long)(double)Page("Date.now()") - 600000, (long)(double)Page("Date.now()"));
+			var now = (long)(double)Page("Date.now()");
+			Assert.InRange(Config.StartTime, now - 600000, now);
 		}
 
 		public static void QueryIsAllAfterTheFirstQuestionMark() {
