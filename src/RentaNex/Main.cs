@@ -6,8 +6,6 @@ using jQueryApi;
 
 namespace RentaNex {
 	public static class Main {
-		static jQueryEventHandler clickHandler;
-		static Action<PopOptions> popSetup;
 		static Main() {
 			Script.Literal("window.$ = window.jQuery");
 
