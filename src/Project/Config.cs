@@ -29,16 +29,13 @@ namespace Project{
         /// Pathname only, so the query string and hash are dropped.
         /// </summary>
         public static string PageUrl = HostUrl + Window.Location.Pathname;
-        public static string PnxUrl = 
-#pragma warning disable 0162
-             "/pnx";  // wordpresspath
+        public static string PnxUrl = "/pnx";  // wordpresspath
         /// <summary>
         /// Relative to HostUrl, so the image paths follow whichever host serves the page.
         /// </summary>
         public static string ImgPath = "/pnx/img"; // wordpresspath
         public static string ImgPath2 = "/pnx/img2";
         public static string AppPath = "/pnx/App";
-#pragma warning restore 0162
         /// <summary>
         /// Web app scope. Comma delimited
         /// </summary>
